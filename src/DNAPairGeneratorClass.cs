@@ -34,6 +34,16 @@ public class DNAPairGeneratorClass{
         get
         { return DNALetter02;}
     }
+    public Sprite Letter01Sprite
+    {
+        get
+        { return Resources.Load<Sprite>(DNALetter01.ToString());}
+    }
+    public Sprite Letter02Sprite
+    {
+        get
+        { return Resources.Load<Sprite>(DNALetter02.ToString());}
+    }
 
     public string DNAPair{
         get
