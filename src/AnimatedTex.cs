@@ -119,37 +119,35 @@ public class AnimatedTex : MonoBehaviour
         // Runs every frame while complete, but alreadyPlayed makes all calls after the first
         // return at once.
         if (gameController.gameComplete){
-            // Exact boundary values such as 90, 80 or 50 match no band and fall to the last
-            // message.
             if (gameController.compare.finalPercent == 100f)
             {
                 TextToAnimate = "C:\\> Wow, nice job! Looks like they came out the other side in one piece. \n\nPress the button to start over.";
-            }else if (gameController.compare.finalPercent < 100f && gameController.compare.finalPercent > 90f)
+            }else if (gameController.compare.finalPercent < 100f && gameController.compare.finalPercent >= 90f)
             {
                 TextToAnimate = "C:\\> I mean... they're mostly in tact. Although, I'd be upset if I were them. \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 90f && gameController.compare.finalPercent > 80f)
+            else if (gameController.compare.finalPercent < 90f && gameController.compare.finalPercent >= 80f)
             {
                 TextToAnimate = "C:\\> That's sloppy. You can do better. \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 80f && gameController.compare.finalPercent > 70f)
+            else if (gameController.compare.finalPercent < 80f && gameController.compare.finalPercent >= 70f)
             {
                 TextToAnimate = "C:\\> I should fire you for this.  \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 70f && gameController.compare.finalPercent > 60f)
+            else if (gameController.compare.finalPercent < 70f && gameController.compare.finalPercent >= 60f)
             {
                 TextToAnimate = "C:\\> I would expect a lawsuit soon.  \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 60f && gameController.compare.finalPercent > 50f)
+            else if (gameController.compare.finalPercent < 60f && gameController.compare.finalPercent >= 50f)
             {
                 // The leading . and | markers give clicks and pauses before the line.
                 TextToAnimate = "C:\\> .^|^.|^.| I regret ever hiring you. Please leave.  \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 50f && gameController.compare.finalPercent > 40f)
+            else if (gameController.compare.finalPercent < 50f && gameController.compare.finalPercent >= 40f)
             {
                 TextToAnimate = "C:\\> WHAT HAVE YOU DONE TO THEM?!? \n\nPress the button to start over.";
             }
-            else if (gameController.compare.finalPercent < 40f && gameController.compare.finalPercent > 30f)
+            else if (gameController.compare.finalPercent < 40f && gameController.compare.finalPercent >= 30f)
             {
                 TextToAnimate = "C:\\> YOU'RE A MONSTER! \n\nPress the button to start over.";
             }

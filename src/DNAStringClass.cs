@@ -79,8 +79,8 @@ public class DNAStringClass : MonoBehaviour
 
         foreach (var dnaPair in DNA)
         {
-            DNASequence += dnaPair.Letter01.ToString();
             DNASequence += dnaPair.Letter02.ToString();
+            DNASequence += dnaPair.Letter01.ToString();
         }
 
 

@@ -54,9 +54,8 @@ public class GetSets : MonoBehaviour {
     {
         //Sets the starter character
         int randIndex = Random.Range(0, starters.Count);
-        // Avoids picking the same index as currentSet, but currentSet holds an index into sets,
-        // not into starters, so the two only line up when they happen to match.
-        if (randIndex == currentSet)
+        // Avoids picking the set in currentSet, an index into sets, so the list entry is compared.
+        if (starters[randIndex] == currentSet)
         {
             randIndex++;
             // Wraps to 0 when the bump passes the end of the list.
@@ -130,7 +129,7 @@ public class GetSets : MonoBehaviour {
     private int GetRandomSet(List<int> typeArray)
     {
         int randIndex = rand.Next(0, typeArray.Count);
-        if (randIndex == currentSet)
+        if (typeArray[randIndex] == currentSet)
         {
             randIndex++;
             if (randIndex >= typeArray.Count)

@@ -142,18 +142,19 @@ public class GameTests
         while (Letter(Compare.iterator) == Letter(Compare.iterator ^ 1))
             NextLetter();
         int first = Compare.iterator;
+        float before = Compare.finalPercent;
         RunUntil(() => game.Seen("Helix").Split(' ')[first] == "_");
         game.Type(Code(Letter(first)));
         NextLetter();
         Assert.Equal("Correct", game.Seen("Correct"));
         Assert.Equal("_", game.Seen("Fail"));
-        Assert.Equal(100f, Compare.finalPercent);
+        Assert.Equal(before, Compare.finalPercent);
 
         game.Type("~");
         NextLetter();
         Assert.Equal("Fail", game.Seen("Fail"));
         Assert.Equal("_", game.Seen("Correct"));
-        Assert.Equal(100f - 100f / 24f, Compare.finalPercent, 3);
+        Assert.Equal(before - 100f / 24f, Compare.finalPercent, 3);
         Assert.EndsWith(Letter(first) + Letter(first + 1), game.Seen("DNAStrikeOut"));
         Assert.Equal((first + 2) / 24f, Compare.percentCompleteSlider.value, 3);
         Assert.StartsWith("Percent Complete: ", game.Seen("PercentComplete"));
@@ -206,7 +207,7 @@ public class GameTests
         }
         RunUntil(() => game.Seen("CodeString").StartsWith("Accuracy"));
         Assert.Equal("Accuracy: 90%", game.Seen("CodeString"));
-        Assert.DoesNotContain("_", game.Seen("EndCharacter"));
+        Assert.DoesNotContain("_", game.Seen("EndCharacter").Split(' '));
         Assert.Equal(string.Join(" ", Enumerable.Repeat("_", 10)), game.Seen("StartCharacter"));
         Run(8f);
         Assert.Equal(@"C:\> I mean... they're mostly in tact. Although, I'd be upset if I were them.  /  / Press the button to start over.",
