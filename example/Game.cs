@@ -254,9 +254,9 @@ public class Game
             return shown.activeInHierarchy ? text.text.Replace("\n", " / ") : "";
         if (slider != null)
             return shown.activeInHierarchy ? slider.value.ToString("0.##") : "";
-        if (shown.GetComponent<SpriteRenderer>() == null)
-            return string.Join(" ", shown.GetComponentsInChildren<SpriteRenderer>().Select(piece => Seen(piece.gameObject)));
         SpriteRenderer renderer = shown.GetComponent<SpriteRenderer>();
+        if (renderer == null)
+            return string.Join(" ", shown.GetComponentsInChildren<SpriteRenderer>().Select(piece => Seen(piece.gameObject)));
         Image image = shown.GetComponent<Image>();
         Sprite sprite = image != null ? image.sprite : renderer.sprite;
         return shown.activeInHierarchy && renderer.enabled && sprite != null ? sprite.name : "_";
