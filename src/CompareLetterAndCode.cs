@@ -70,6 +70,7 @@ public class CompareLetterAndCode : MonoBehaviour
             if (iterator ==
             gameObject.GetComponent<DNAStringClass>().DNAGameObjectList.Count) {
                 isDone = true;
+                gameObject.GetComponent<DNAStringClass>().DNAGameObjectList[iterator-1].GetComponent<SpriteRenderer>().enabled = true;
                 //isDone=true should be take care of at the end of the game. AKA we are done with the comparison.
             }else
             {

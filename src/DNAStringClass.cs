@@ -88,6 +88,7 @@ public class DNAStringClass : MonoBehaviour
         bottomLeft = helix1.transform.position;
         bottomLeft.x -= (HelixWidth / 2) - 0.5f;
         X = bottomLeft.x;
+        topLeft = bottomLeft;
         StartCoroutine(animateText());
     }
 
@@ -141,9 +142,9 @@ public class DNAStringClass : MonoBehaviour
             bottomDNA.transform.position = startingSmallBottomDNAPos.position;
             topDNA.transform.position = startingSmallTopDNAPos.position;
 
-            GameObject pairDNA = Instantiate(Instantiate(bottomDNA), bottomLeft, Quaternion.identity);
+            GameObject pairDNA = Instantiate(bottomDNA, bottomLeft, Quaternion.identity);
             pairDNA.transform.parent = helix1.transform;
-            GameObject pair2DNA = Instantiate(Instantiate(topDNA), topLeft, Quaternion.identity);
+            GameObject pair2DNA = Instantiate(topDNA, topLeft, Quaternion.identity);
             pair2DNA.transform.parent = helix1.transform;
             pairDNA.transform.Rotate(0.0f, 0.0f, -90.0f, Space.Self);
             pair2DNA.transform.Rotate(0.0f, 0.0f, 90.0f, Space.Self);

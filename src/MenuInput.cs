@@ -50,7 +50,7 @@ public class MenuInput : MonoBehaviour
                 buttonUp.GetComponent<AudioSource>().pitch = 0.75f;
             }
 
-            if (Input.GetKeyUp(KeyCode.Space) || (Input.GetMouseButtonUp(0) && buttonUp.GetComponent<OnHover>().Hover))
+            if (Input.GetKeyUp(KeyCode.Space) || (Input.GetMouseButtonUp(0) && buttonDown.GetComponent<SpriteRenderer>().enabled))
             {
                 buttonDown.GetComponent<SpriteRenderer>().enabled = false;
                 buttonUp.GetComponent<SpriteRenderer>().enabled = true;

@@ -54,7 +54,7 @@ public class ReadInput : MonoBehaviour
                 buttonUp.GetComponent<AudioSource>().pitch = 0.75f;
             }
 
-            if (Input.GetKeyUp(KeyCode.Space) || (Input.GetMouseButtonUp(0) && buttonUp.GetComponent<OnHover>().Hover))
+            if (Input.GetKeyUp(KeyCode.Space) || (Input.GetMouseButtonUp(0) && buttonDown.GetComponent<SpriteRenderer>().enabled))
             {
                 buttonUp.GetComponent<AudioSource>().volume = 0.0f;
                 buttonDown.GetComponent<SpriteRenderer>().enabled = false;

@@ -120,6 +120,7 @@ public class GameTests
             Assert.Equal(pair.Letter01.ToString(), game.Seen("TopDNA"));
             Assert.Equal(pair.Letter02.ToString(), Letter(added));
             Assert.Equal(pair.Letter01.ToString(), Letter(added + 1));
+            Assert.Equal(Helix.DNAGameObjectList[added].transform.position.x, Helix.DNAGameObjectList[added + 1].transform.position.x);
         }
         Assert.Equal(2 * Helix.DNAPairs, game.Seen("Helix").Split(' ').Length);
         Assert.True(Helix.helix1.transform.position.x < 0f);
@@ -272,12 +273,19 @@ public class GameTests
         Input.PointAt(game.button);
         Click();
         Assert.Equal("Starting Game...", game.Seen("MenuOutput"));
+
+        // In a round, a press on the button ends where the pointer is released, off the button too.
+        Run(4f);
+        Click(() => Input.PointAt(null));
+        Assert.Equal(".", game.Seen("CodeString"));
+        Assert.True(game.button.GetComponent<SpriteRenderer>().enabled);
     }
 
-    void Click()
+    void Click(Action whileHeld = null)
     {
         Input.Press(KeyCode.Mouse0);
         Run(0.1f);
+        whileHeld?.Invoke();
         Input.Release(KeyCode.Mouse0);
         Run(0.1f);
     }
