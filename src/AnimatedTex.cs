@@ -167,8 +167,6 @@ public class AnimatedTex : MonoBehaviour
         if (alreadyPlayed)
             yield break;
         alreadyPlayed = true;
-        // The reversed sequence is discarded, so the text is typed in its normal order.
-        System.Linq.Enumerable.Reverse(TextToAnimate);
         foreach (char temp in TextToAnimate)
         {
             // Punctuation and | get the longer pause; a } below overrides that with 0.4.

@@ -55,8 +55,8 @@ public class CompareLetterAndCode : MonoBehaviour
         letterIndicator.GetComponentInChildren<ParticleSystem>().Play();
         letterCounter = 0;
         StartCoroutine(LetterTimer()); // Running animation timer every loop
-        codeString = gameObject.GetComponent<DNAStringClass>().DNASequence.ToString();
-        Debug.Log(codeString.ToString());
+        codeString = gameObject.GetComponent<DNAStringClass>().DNASequence;
+        Debug.Log(codeString);
     }
 
     /// <summary>

@@ -20,8 +20,8 @@ public class DNAPairGeneratorClass{
         bottomDNA = GameObject.Find("BottomDNA");
         topDNA = GameObject.Find("TopDNA");
         // Takes the first character of a random DNA enum name, always C, A, G or T.
-        DNALetter01 = ((DNA)Random.Range(0, System.Enum.GetNames(typeof(DNA)).Length)).ToString().ToCharArray()[0];
-        DNALetter02 = ((DNA)Random.Range(0, System.Enum.GetNames(typeof(DNA)).Length)).ToString().ToCharArray()[0];
+        DNALetter01 = ((DNA)Random.Range(0, System.Enum.GetNames(typeof(DNA)).Length)).ToString()[0];
+        DNALetter02 = ((DNA)Random.Range(0, System.Enum.GetNames(typeof(DNA)).Length)).ToString()[0];
         DNA_Pair = DNALetter01.ToString() + DNALetter02.ToString();
     }
     public char Letter01
