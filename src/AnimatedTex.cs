@@ -167,23 +167,23 @@ public class AnimatedTex : MonoBehaviour
         if (alreadyPlayed)
             yield break;
         alreadyPlayed = true;
-        foreach (char temp in TextToAnimate)
+        foreach (char character in TextToAnimate)
         {
             // Punctuation and | get the longer pause; a } below overrides that with 0.4.
-            if (temp == '.' || temp == '!' || temp == ',' || temp == '|')
+            if (character == '.' || character == '!' || character == ',' || character == '|')
                 timeToWait = .2f;
             else
                 timeToWait = .03f;
-            if (temp == '}')
+            if (character == '}')
             {
                 timeToWait = .4f;
                 textToShow.text = "";
             }
             // Spaces click as well, so each word sounds as it is typed.
-            if(temp == '^' || temp == ' ')
+            if(character == '^' || character == ' ')
                 audio.PlayOneShot(dialogue);
-            if(temp != '|' && temp != '}' && temp != '^')
-                textToShow.text += temp;
+            if(character != '|' && character != '}' && character != '^')
+                textToShow.text += character;
             yield return new WaitForSeconds(timeToWait);
 
         }

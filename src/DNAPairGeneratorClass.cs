@@ -56,27 +56,27 @@ public class DNAPairGeneratorClass{
     {
         if(DNALetter01 == 'A')
         {
-            GameObject tempObj = GameObject.Instantiate(topDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.red;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(topDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.red;
+            return clone;
         }
         else if (DNALetter01 == 'C')
         {
-            GameObject tempObj = GameObject.Instantiate(topDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.green;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(topDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.green;
+            return clone;
         }
         else if (DNALetter01 == 'T')
         {
-            GameObject tempObj = GameObject.Instantiate(topDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.yellow;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(topDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.yellow;
+            return clone;
         }
         else if (DNALetter01 == 'G')
         {
-            GameObject tempObj = GameObject.Instantiate(topDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.blue;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(topDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.blue;
+            return clone;
         }
         else{
             // Unreachable with the constructor's letters, since the letter is always one of the
@@ -89,27 +89,27 @@ public class DNAPairGeneratorClass{
     {
         if (DNALetter02 == 'A')
         {
-            GameObject tempObj = GameObject.Instantiate(bottomDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.red;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(bottomDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.red;
+            return clone;
         }
         else if (DNALetter02 == 'C')
         {
-            GameObject tempObj = GameObject.Instantiate(bottomDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.green;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(bottomDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.green;
+            return clone;
         }
         else if (DNALetter02 == 'T')
         {
-            GameObject tempObj = GameObject.Instantiate(bottomDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.yellow;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(bottomDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.yellow;
+            return clone;
         }
         else if (DNALetter02 == 'G')
         {
-            GameObject tempObj = GameObject.Instantiate(bottomDNA);
-            tempObj.GetComponent<SpriteRenderer>().color = Color.blue;
-            return tempObj;
+            GameObject clone = GameObject.Instantiate(bottomDNA);
+            clone.GetComponent<SpriteRenderer>().color = Color.blue;
+            return clone;
         }
         else
         {

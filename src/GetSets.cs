@@ -142,25 +142,25 @@ public class GetSets : MonoBehaviour {
     {
         int index = 0;
         //Random number between 0 and 100. Depending on if the random number is smaller than the percentage, the sprite is chosen
-        int tempNum = Random.Range(0, 100);
-        if (tempNum < percentage)
+        int roll = Random.Range(0, 100);
+        if (roll < percentage)
         {
             index = currentSet;
         }
-        else if (tempNum < percentage + 10)
+        else if (roll < percentage + 10)
         {
             //If perfect percentage is NOT met
             index = GetRandomSet(starters);
         }
-        else if (tempNum < percentage + 25)
+        else if (roll < percentage + 25)
         {
             index = GetRandomSet(chimeras);
         }
-        else if (tempNum < percentage + 40)
+        else if (roll < percentage + 40)
         {
             index = GetRandomSet(weirds);
         }
-        else if (tempNum < percentage + 60)
+        else if (roll < percentage + 60)
         {
             index = GetRandomSet(incompletes);
         }
