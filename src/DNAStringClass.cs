@@ -142,18 +142,18 @@ public class DNAStringClass : MonoBehaviour
             bottomDNA.transform.position = startingSmallBottomDNAPos.position;
             topDNA.transform.position = startingSmallTopDNAPos.position;
 
-            GameObject pairDNA = Instantiate(bottomDNA, bottomLeft, Quaternion.identity);
-            pairDNA.transform.parent = helix1.transform;
-            GameObject pair2DNA = Instantiate(topDNA, topLeft, Quaternion.identity);
-            pair2DNA.transform.parent = helix1.transform;
-            pairDNA.transform.Rotate(0.0f, 0.0f, -90.0f, Space.Self);
-            pair2DNA.transform.Rotate(0.0f, 0.0f, 90.0f, Space.Self);
-            pairDNA.transform.position = bottomLeft;
-            pair2DNA.transform.position = topLeft;
+            GameObject bottomClone = Instantiate(bottomDNA, bottomLeft, Quaternion.identity);
+            bottomClone.transform.parent = helix1.transform;
+            GameObject topClone = Instantiate(topDNA, topLeft, Quaternion.identity);
+            topClone.transform.parent = helix1.transform;
+            bottomClone.transform.Rotate(0.0f, 0.0f, -90.0f, Space.Self);
+            topClone.transform.Rotate(0.0f, 0.0f, 90.0f, Space.Self);
+            bottomClone.transform.position = bottomLeft;
+            topClone.transform.position = topLeft;
             bottomLeft.x += 0.5f;
             topLeft.x += 0.5f;
-            DNAGameObjectList.Add(pairDNA);
-            DNAGameObjectList.Add(pair2DNA);
+            DNAGameObjectList.Add(bottomClone);
+            DNAGameObjectList.Add(topClone);
         }
 
         foreach (GameObject dnaImage in DNAGameObjectList)
