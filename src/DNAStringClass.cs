@@ -89,7 +89,7 @@ public class DNAStringClass : MonoBehaviour
         bottomLeft.x -= (HelixWidth / 2) - 0.5f;
         X = bottomLeft.x;
         topLeft = bottomLeft;
-        StartCoroutine(animateText());
+        StartCoroutine(AnimatePairs());
     }
 
     public void UpdateDNA()
@@ -124,7 +124,7 @@ public class DNAStringClass : MonoBehaviour
         timer += Time.deltaTime;
     }
 
-    IEnumerator animateText()
+    IEnumerator AnimatePairs()
     {
         foreach (var pair in DNA)
         {
