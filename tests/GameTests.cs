@@ -1,5 +1,5 @@
-// One test a job, through the scene that the start builds and the engine stand-in's frame loop
-// with a fixed time step. The stand-in's state is shared, so the tests run one at a time.
+// The tests play the game through the scene that the start builds and the engine stand-in's frame
+// loop with a fixed time step. The stand-in's state is shared, so the tests run one at a time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
